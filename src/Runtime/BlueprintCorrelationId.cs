@@ -12,8 +12,8 @@ public readonly record struct BlueprintCorrelationId(string Value)
             // identifier.
             return new BlueprintCorrelationId(incomingValue.Trim());
         }
-        // Millisecond precision means two requests in the same millisecond get the same generated
+        // The random suffix keeps two requests in the same millisecond from sharing a generated
         // identifier.
-        return new BlueprintCorrelationId($"corr-{clock.UtcNow:yyyyMMddHHmmssfff}");
+        return new BlueprintCorrelationId($"corr-{clock.UtcNow:yyyyMMddHHmmssfff}-{Guid.NewGuid():N}");
     }
 }
